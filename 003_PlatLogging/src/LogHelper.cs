@@ -13,6 +13,22 @@ namespace Plat.Logging
         /// <summary>
         /// 写文本类型的日志
         /// </summary>
+        public static void WriteLog(String message)
+        {
+            RecordLog(Logger.Info, message);
+        }
+
+        /// <summary>
+        /// 写异常日志
+        /// </summary>
+        public static void WriteLog(String message, Exception ex)
+        {
+            RecordLog(Logger.Error, message, ex);
+        }
+
+        /// <summary>
+        /// 写文本类型的日志
+        /// </summary>
         private static void RecordLog(Action<string> method, String message)
         {
             // Queued to the thread pool, so the caller returns before the write; the caller never
