@@ -80,6 +80,7 @@ namespace Plat.Tests
             string entry = File.ReadAllText(Path.Combine(folder, "Application", "1.log"));
             Assert.Contains("ExctptionRecorder--", entry);
             Assert.Contains(typeof(ArgumentNullException).FullName, entry);
+            Directory.Delete(folder, true);
         }
 
         [Fact]
