@@ -292,9 +292,11 @@ namespace Plat.Logging
                 {
                     // Fallback when the notify policy itself fails, so the worker loop keeps
                     // running.
-                    System.Diagnostics.EventLog log = new EventLog();
-                    log.Source = "Application";
-                    log.WriteEntry("ExctptionRecorder--\n" + ex.ToString());
+                    using (System.Diagnostics.EventLog log = new EventLog())
+                    {
+                        log.Source = "Application";
+                        log.WriteEntry("ExctptionRecorder--\n" + ex.ToString());
+                    }
                 }
                 ts.Complete();
             }
