@@ -15,4 +15,4 @@ if ! $client -e 'select 1' >/dev/null 2>&1; then
         --pid-file="$data/mariadb.pid" --sql-mode=MSSQL </dev/null >"$data/mariadb.log" 2>&1 &
     for i in $(seq 60); do $client -e 'select 1' >/dev/null 2>&1 && break; sleep 1; done
 fi
-$client -e 'use dbo' 2>/dev/null || $client <"$(dirname "$0")/001_PlatWfProcessDataModel/vw_SSIP_WfActivityInstanceTasks.sql"
+$client -e 'use dbo' 2>/dev/null || $client <"$(dirname "$0")/Plat.WfProcess.DataModel/vw_SSIP_WfActivityInstanceTasks.sql"
