@@ -214,7 +214,7 @@ namespace Plat.Logging
         #region ResourceLock Method
         
         private static ReaderWriterLock readWriterLock = new ReaderWriterLock();
-        private static readonly int readerLockAcquireTimeout = 2500;
+        private static readonly int writerLockAcquireTimeout = 2500;
         private static readonly string logPathConfigKey = "LogPath";
         /// <summary>
         /// 将日志对象内存，转化成为字符串写入到日志文件中 By ResourceLock
@@ -226,7 +226,7 @@ namespace Plat.Logging
             {    // 尝试着获取写锁，注意此处，只可能获取写锁，不可能读锁；写锁和写锁（当前线程）互斥；写锁与其他线程读锁互斥
                 // ReleaseWriterLock in finally runs even when this acquire timed out after 2500
                 // ms, and then throws because the lock is not held.
-                readWriterLock.AcquireWriterLock(readerLockAcquireTimeout);
+                readWriterLock.AcquireWriterLock(writerLockAcquireTimeout);
                 LogOjbect logObj = obj as LogOjbect;
                 Exception ex = logObj.ExceptionToLog;
 
