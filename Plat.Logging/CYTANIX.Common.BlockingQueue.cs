@@ -40,7 +40,7 @@ namespace Plat.Logging
        
         public override object Dequeue()
         {
-            return Dequeue(-1);
+            return Dequeue(Timeout.Infinite);
         }
         public object Dequeue(TimeSpan timeout)
         {
