@@ -56,8 +56,7 @@ namespace Plat.Logging
                 {
                     // A timeout of -1 waits forever; any other elapsed wait throws rather than
                     // returning null.
-                    bool waited = Monitor.Wait(base.SyncRoot, timeout);
-                    if (!waited)
+                    if (!Monitor.Wait(base.SyncRoot, timeout))
                         throw new InvalidOperationException("向队列发出的请求已经超时！");
                 }
 

@@ -173,8 +173,7 @@ namespace Plat.Logging
             // exception ends this thread and no later entries are handled.
             while (true)
             {
-                 object obj = blockingQueue.Dequeue();
-                 WriteLogContentToDB(obj);//根据从线程队列中取出的对象进行日志写入操作
+                 WriteLogContentToDB(blockingQueue.Dequeue());//根据从线程队列中取出的对象进行日志写入操作
             }
         }
 
@@ -206,9 +205,7 @@ namespace Plat.Logging
             }
 
             // 就日志存放文件名前缀，拼接处真正的日志完整文件名及路径
-            string realLogFileName = string.Format(logPath + "\\" + logFileNamePrefix + "\\{0:D4}{1:D2}{2:D2}.log", DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day);
-
-            return realLogFileName;
+            return string.Format(logPath + "\\" + logFileNamePrefix + "\\{0:D4}{1:D2}{2:D2}.log", DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day);
         }
 
         #region ResourceLock Method
@@ -275,12 +272,11 @@ namespace Plat.Logging
                     {
                         case LogCategory.Exception:
                             {
-                                Exception ex = logObj.ExceptionToLog;
                                 // The returned value is the policy's rethrow recommendation,
                                 // passed straight back to the caller; returning here leaves the
                                 // scope without Complete, which for a suppressed scope has no
                                 // transactional effect.
-                                return Microsoft.Practices.EnterpriseLibrary.ExceptionHandling.ExceptionPolicy.HandleException(ex, POLICY_Notify);
+                                return Microsoft.Practices.EnterpriseLibrary.ExceptionHandling.ExceptionPolicy.HandleException(logObj.ExceptionToLog, POLICY_Notify);
                             }
 
                         default:
